@@ -90,8 +90,11 @@ namespace UnityEngine
 			}
 			foreach (GameObject gameObject in GameObject.scene.ToArray())
 			{
-				if (gameObject.active)
-					gameObject.Send("Update");
+				foreach (Component component in gameObject.components.ToArray())
+				{
+					if (gameObject.active && component.begun)
+						component.Send("Update");
+				}
 			}
 			List<Collider2D> colliders = Physics2D.Colliders();
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
