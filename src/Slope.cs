@@ -19,12 +19,12 @@ public class Slope : MonoBehaviour {
 		// RotateAroundLocal takes its angle in radians.
 		platform.transform.RotateAroundLocal(Vector3.forward, ang);
 		platform.transform.localPosition = new Vector3 (platform.transform.localPosition.x -
-		                                                (length * Mathf.Cos(ang) / 2 * Mathf.Sign(angK) - Mathf.Sin(angK) / 2), 
+		                                                (length * Mathf.Cos(ang) / 2 * Mathf.Sign(angK) - Mathf.Sin(ang) / 2), 
 														 platform.transform.localPosition.y, 
 														 platform.transform.localPosition.z);
 		platform.transform.localPosition = new Vector3 (platform.transform.localPosition.x, 
 														platform.transform.localPosition.y -
-														(length * Mathf.Sin(ang) * Mathf.Sign(angK) / 2 + Mathf.Cos(angK) / 2), 
+														(length * Mathf.Sin(ang) * Mathf.Sign(angK) / 2 + Mathf.Cos(ang) / 2), 
 														  platform.transform.localPosition.z);
 		int i;
 		int count;
@@ -50,7 +50,7 @@ public class Slope : MonoBehaviour {
 				point.nextPoint = points[i];
 			}
 			stairPoint point1 = points[i].GetComponent(typeof(stairPoint)) as stairPoint;
-			point1.rotat = ang;
+			point1.rotat = angK;
 			point1.canGoFast = true;
 		}
 		firstPoint = points[0];

@@ -42,7 +42,7 @@ public class StairPointArranger : MonoBehaviour {
 		for(int i = 0; i < pointCount; i++)
 		{
 			points[i].name = "point" + (i + 1);
-			if(i < points.Length - 1)
+			if(i < pointCount - 1)
 			{
 				stairPoint point = points[i].GetComponent(typeof(stairPoint)) as stairPoint;
 				point.nextPoint = points[i + 1];

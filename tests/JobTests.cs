@@ -112,13 +112,15 @@ public class JobTests
 		Host.Frame();
 		Assert.Equal(51, slope.platform.transform.localScale.x);
 		Assert.Equal(Mathf.Atan(-2) * Mathf.Rad2Deg, slope.platform.transform.localRotation.eulerAngles.z, 4);
+		Assert.Equal(10.733f, slope.platform.transform.localPosition.x, 3);
+		Assert.Equal(-22.584f, slope.platform.transform.localPosition.y, 3);
 		GameObject point = slope.firstPoint;
 		for (int i = 0; i < 11; i++)
 		{
 			stairPoint stair = Get<stairPoint>(point);
 			Assert.Equal("point" + i, point.name);
 			Assert.Equal(new Vector3(1 + 2 * i, 2 - 4 * i, 0), point.transform.position);
-			Assert.Equal(Mathf.Atan(-2), stair.rotat);
+			Assert.Equal(-2, stair.rotat);
 			Assert.True(stair.canGoFast);
 			point = stair.nextPoint;
 		}
