@@ -9,17 +9,17 @@ public class VerticalTextureScroller : MonoBehaviour {
 	public int step = 1;
 	public GameObject  @object;
 	public virtual void Update () {
-		if (!((float)(Time.time) - (float)(lastTime) <= (float)(updateTime))) {
+		if (!(Time.time - lastTime <= updateTime)) {
 			// Frame bounces between 0 and frames - 1, reversing step at each end.
 			frame += step;
-			if ((float)(frame) == (float)(0)) {
+			if (frame == 0) {
 				step = 1;
 			}
-			if ((float)(frame) == (float)((frames - 1))) {
+			if (frame == frames - 1) {
 				step = -1;
 			}
 			// With frames 5 and frame 3, the vertical offset is 1/5 * 3 = 0.6.
-			float offset = (float)(1.0f) / (float)(frames) * (float)(frame);
+			float offset = 1.0f / frames * frame;
 			Vector2 tempVect = @object.renderer.material.mainTextureOffset;
 			tempVect.y = offset;
 			@object.renderer.material.mainTextureOffset = tempVect;

@@ -10,16 +10,16 @@ public class myanimator : MonoBehaviour {
 	public GameObject  @object;
 	public virtual void Update () {
 		// Advances at most one frame per updateTime seconds.
-		if (!((float)(Time.time) - (float)(lastTime) <= (float)(updateTime))) {
+		if (!(Time.time - lastTime <= updateTime)) {
 			frame += step;
-			if ((float)(frame) == (float)(0)) {
+			if (frame == 0) {
 				step = 1;
 			}
-			if ((float)(frame) == (float)((frames - 1))) {
+			if (frame == frames - 1) {
 				step = -1;
 			}
 			// Same back-and-forth as the vertical scroller, but on x. Frame 4 of 5 gives 0.8.
-			float offset = (float)(1.0f) / (float)(frames) * (float)(frame);
+			float offset = 1.0f / frames * frame;
 			Vector2 tempVect = @object.renderer.material.mainTextureOffset;
 			tempVect.x = offset;
 			@object.renderer.material.mainTextureOffset = tempVect;
