@@ -30,15 +30,13 @@ public class Moving : MonoBehaviour {
 		{
 			points[i] = Instantiate(pointPrefab, new Vector3(0,0,0), this.transform.rotation) as GameObject;
 			points[i].transform.parent = transform;
-			float xxx = i * stepX;
 			Vector3 point = points[i].transform.localPosition;
-			point.x = xxx;
+			point.x = i * stepX;
 			points[i].transform.localPosition = point;
 		
-			int yyy = 0;
-			Vector3 pointt = points[i].transform.localPosition;
-			pointt.y = yyy;
-			points[i].transform.localPosition = pointt;
+			point = points[i].transform.localPosition;
+			point.y = 0;
+			points[i].transform.localPosition = point;
 			
 			points[i].name = "point" + i;
 			
@@ -86,9 +84,8 @@ public class Moving : MonoBehaviour {
 		{
 			for(int i = 0; i < stairCount; i++)
 			{
-				float xx = points[i].transform.localPosition.x + scrollSpeed * Time.deltaTime;
 				Vector3 point = points[i].transform.localPosition;
-				point.x = xx;
+				point.x = points[i].transform.localPosition.x + scrollSpeed * Time.deltaTime;
 				points[i].transform.localPosition = point;
 				// Only points that have scrolled past local x 0 are recycled.
 				if(points[i].transform.localPosition.x >= 0)
@@ -98,24 +95,23 @@ public class Moving : MonoBehaviour {
 				// the old spot instead.
 				if(spr.nowPoint == points[i])
 				{
-					GameObject zzz = Instantiate(points[i], points[i].transform.position, points[i].transform.rotation) as GameObject;
-					spr.nowPoint = zzz;
+					GameObject copy = Instantiate(points[i], points[i].transform.position, points[i].transform.rotation) as GameObject;
+					spr.nowPoint = copy;
 				}
 				if(spr.nextPoint == points[i])
 				{
-					GameObject zzz = Instantiate(points[i], points[i].transform.position, points[i].transform.rotation) as GameObject;
-					spr.nextPoint = zzz;
+					GameObject copy = Instantiate(points[i], points[i].transform.position, points[i].transform.rotation) as GameObject;
+					spr.nextPoint = copy;
 				}
 			
 				// The point moves stepX behind the previous index, wrapping around. Points leave
 				// in index order, so the ring stays evenly spaced.
-				int ii = i - 1;
-				if(ii < 0)
-					ii = stairCount - 1;
-				float xxx = points[ii].transform.localPosition.x + stepX;
-				Vector3 pointt = points[i].transform.localPosition;
-				pointt.x = xxx;
-				points[i].transform.localPosition = pointt;
+				int previous = i - 1;
+				if(previous < 0)
+					previous = stairCount - 1;
+				point = points[i].transform.localPosition;
+				point.x = points[previous].transform.localPosition.x + stepX;
+				points[i].transform.localPosition = point;
 			
 				if(firstStepArround != null)
 				{
