@@ -30,23 +30,20 @@ public class genrate1 : MonoBehaviour {
 					points1[i].transform.parent = parent.transform;
 					
 					// New points take this object's z.
-					float zz = transform.position.z;
-					Vector3 ppoint = points1[i].transform.position;
-					ppoint.z = zz;
-					points1[i].transform.position = ppoint;
+					Vector3 position = points1[i].transform.position;
+					position.z = transform.position.z;
+					points1[i].transform.position = position;
 					points1[i].name = pname + (i + 1);
 				}
 				// Worked example for i = 2: x = -2.51 + 2 * 0.47 = -1.57 and y = -2.86 + 2 *
 				// -0.468 = -3.796.
-				float xx = startX1 + i * stepX1;
 				Vector3 pos = points1[i].transform.position;
-				pos.x = xx;
+				pos.x = startX1 + i * stepX1;
 				points1[i].transform.position = pos;
 				
-				float yy = startY1 + i * stepY1;
-				Vector3 point1 = points1[i].transform.position;
-				point1.y = yy;
-				points1[i].transform.position = point1;
+				pos = points1[i].transform.position;
+				pos.y = startY1 + i * stepY1;
+				points1[i].transform.position = pos;
 			}
 			else
 			{
