@@ -4,12 +4,12 @@ using Xunit;
 
 // Each test builds a small scene as a Unity scene would wire it and drives it through the frame
 // loop. The scripts share static state, so the tests run one at a time, in this one class.
-public class JobTests
+public class ScriptTests
 {
 	GameObject camera;
 	GameObject player;
 
-	public JobTests()
+	public ScriptTests()
 	{
 		Host.NewScene();
 		spring.started = false;
